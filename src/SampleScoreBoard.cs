@@ -17,6 +17,6 @@ public class SampleScoreBoard : MonoBehaviour {
 		playerCounter.text = "Total Player Count: " + QuickRanking.Instance.PlayerCount.ToString ();
 	}
 	public void BackToMainGame () {
-		SceneManager.LoadScene ("SampleGame");
+		SceneManager.LoadScene ("title");
 	}
 }

@@ -70,7 +70,7 @@ public static class Host
 			Input.mousePosition = new Vector3(xy[0], xy[1], 0f);
 			if (a[0] == "click")
 			{
-				Engine.Click();
+				Engine.click = true;
 				Engine.Frame();
 			}
 			break;

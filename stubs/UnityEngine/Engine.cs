@@ -61,8 +61,6 @@ namespace UnityEngine
 			if (pending != null) { Load(pending); }
 		}
 
-		public static void Click() { click = true; }
-
 		static void Remove(GameObject go)
 		{
 			foreach (Transform child in go.transform)

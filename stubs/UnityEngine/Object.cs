@@ -44,12 +44,12 @@ namespace UnityEngine
 		//フレームの終わりに破棄
 		public static void Destroy(Object obj)
 		{
-			Engine.doomed.Add(obj as GameObject ?? ((Component)obj).gameObject);
+			Engine.doomed.Add((GameObject)obj);
 		}
 
 		public static void DontDestroyOnLoad(Object obj)
 		{
-			(obj as GameObject ?? ((Component)obj).gameObject).kept = true;
+			((GameObject)obj).kept = true;
 		}
 		#endregion
 	}

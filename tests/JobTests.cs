@@ -171,9 +171,9 @@ public class JobTests
 	}
 
 	[Theory]
-	[InlineData(140, "game", 1)]
-	[InlineData(80, "submit", 0)]
-	public void EndingLeadsToTheNextLoopOrSubmit(int y, string scene, int loop)
+	[InlineData(140, "game", 1, 0)]
+	[InlineData(80, "submit", 0, 15)]
+	public void EndingLeadsToTheNextLoopOrSubmit(int y, string scene, int loop, int stage)
 	{
 		Game_FinishJudge.loop = 0;
 		Game_FinishJudge.stage = 15;
@@ -183,6 +183,7 @@ public class JobTests
 		Run("click 120 " + y, "wait 105");
 		Assert.Equal(scene, Scene);
 		Assert.Equal(loop, Game_FinishJudge.loop);
+		Assert.Equal(stage, Game_FinishJudge.stage);
 	}
 
 	[Fact]

@@ -20,11 +20,11 @@ public class JobTests
 	}
 
 	[Theory]
-	[InlineData(200, "game", 0, 8)]
-	[InlineData(160, "ssel", 1, 8)]
-	[InlineData(120, "ranking", 5, 99)]
-	[InlineData(80, "stest", 5, 99)]
-	public void TitleButtonsLoadTheirScene105FramesAfterTheClick(int y, string scene, int gamem, int zanki)
+	[InlineData(200, "game", 0, 8, 0)]
+	[InlineData(160, "ssel", 1, 8, 0)]
+	[InlineData(120, "ranking", 5, 99, 50)]
+	[InlineData(80, "stest", 5, 99, 50)]
+	public void TitleButtonsLoadTheirScene105FramesAfterTheClick(int y, string scene, int gamem, int zanki, int score)
 	{
 		Begin("title");
 		Assert.StartsWith("(C) Sample Studio 2018-", Text("Copyright"));
@@ -39,6 +39,7 @@ public class JobTests
 		Assert.Equal(scene, Scene);
 		Assert.Equal(gamem, Game_FinishJudge.gamem);
 		Assert.Equal(zanki, Game_FinishJudge.zanki);
+		Assert.Equal(score, Game_FinishJudge.score);
 	}
 
 	[Fact]

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class Submit_NameSend : MonoBehaviour {
 	#region 変数宣言
 	bool submitf;
-	string name;
+	string playerName;
 
 	InputField nameIF;
 	Text yscoreT;
@@ -27,9 +27,9 @@ public class Submit_NameSend : MonoBehaviour {
 		// submitf allows one save per scene visit, so repeated presses do not post duplicates.
 		if (!submitf) {
 			submitf = true;
-			name = nameIF.text;
+			playerName = nameIF.text;
 			// The name is sent as typed; an empty field is passed through unchanged.
-			rankQR.SaveRanking(name, Game_FinishJudge.score, null);
+			rankQR.SaveRanking(playerName, Game_FinishJudge.score, null);
 		}
 	}
 }

@@ -99,7 +99,7 @@ public class BGParent : MonoBehaviour
 					float _x2 = transform.position.x + _x * 0.16f;
 					float _y2 = transform.position.y + _y * 0.08f;
 
-					if(chipGO[_y * bgw + _x].gameObject.activeSelf)
+					if(chipGO[_y * bgw + _x].activeSelf)
 					{
 						// Only chips with x from -1.36 to 1.2 and y from -2.08 to 2.0, upper edges
 						// excluded, stay active.

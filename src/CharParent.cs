@@ -50,7 +50,7 @@ public class CharParent : MonoBehaviour
 	//テキストクリア
 	public void ClrText()
 	{
-		foreach (Transform _child in this.gameObject.transform )
+		foreach (Transform _child in transform)
 		{
 			// Destroy takes effect after the frame, so these children still count in childCount
 			// until then.

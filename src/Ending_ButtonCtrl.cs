@@ -60,7 +60,7 @@ public class Ending_ButtonCtrl : MonoBehaviour
 			//---選択
 			if(Input.GetMouseButtonDown(0))
 			{
-				tp = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+				tp = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 				col = Physics2D.OverlapPoint(tp);
 				if(col != null)
 				{

@@ -7,7 +7,6 @@ public class Ending_ButtonCtrl : MonoBehaviour
 	int pbc;
 	float scrx;
 	float scry;
-	float scrz;
 
 	Vector2 tp;
 	Collider2D col;
@@ -41,7 +40,6 @@ public class Ending_ButtonCtrl : MonoBehaviour
 		//座標取得
 		scrx = transform.position.x;
 		scry = transform.position.y;
-		scrz = transform.position.z;
 
 		//---背景移動
 		scrx = scrx - 0.0025f;

@@ -7,7 +7,6 @@ public class Ranking_ButtonCtrl : MonoBehaviour {
 	private int pbc;							//ボタン押下タイマー
 	private float scrx;							//背景動画時現在位置x
 	private float scry;
-	private float scrz;
 	private int ranklc;							//ランキング取得タイマー
 	private SoundManager soundM;				//サウンドオブジェクトコード
 	#endregion
@@ -47,7 +46,6 @@ public class Ranking_ButtonCtrl : MonoBehaviour {
 		//背景動画に動き付け
 		scrx = transform.position.x;
 		scry = transform.position.y;
-		scrz = transform.position.z;
 		scrx = scrx - .0025f;
 		scry = scry + .0025f;
 		// The background drifts diagonally and wraps within ±0.16.

@@ -8,7 +8,6 @@ public class STest_ButtonCtrl : MonoBehaviour {
 	private int bgmtrack, setrack;				//現在BGM番号、現在SE番号
 	private float scrx;							//背景動画時現在位置x
 	private float scry;
-	private float scrz;
 	private int pbn;							//ボタン押下番号
 	private int pbc;							//ボタン押下タイマー
 	private Vector2 tp;							//クリックスクリーン座標
@@ -53,7 +52,6 @@ public class STest_ButtonCtrl : MonoBehaviour {
 		//背景動画に動き付け
 		scrx = transform.position.x;
 		scry = transform.position.y;
-		scrz = transform.position.z;
 		scrx = scrx - .0025f;
 		scry = scry + .0025f;
 		if (scrx <= -.16f) { scrx = .16f; }

@@ -6,7 +6,6 @@ public class Title_ButtonCtrl : MonoBehaviour {
 	private int pbc;							//ボタン押下タイマー
 	private float scrx;							//背景動画時現在位置x
 	private float scry;
-	private float scrz;
 	private Vector2 tp;							//クリックスクリーン座標
 	private Collider2D col;
 	private	SpriteRenderer buttonSR;			//ボタンスプライト
@@ -34,7 +33,6 @@ public class Title_ButtonCtrl : MonoBehaviour {
 		//背景動画に動き付け
 		scrx = transform.position.x;
 		scry = transform.position.y;
-		scrz = transform.position.z;
 		scrx = scrx - .0025f;
 		scry = scry + .0025f;
 		if (scrx <= -.16f) { scrx = .16f; }

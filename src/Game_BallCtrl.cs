@@ -50,7 +50,7 @@ public class Game_BallCtrl : MonoBehaviour
 				Game_FinishJudge.gamef = 3;
 				Game_FinishJudge.clearc = 30;
 			}
-			//下壁あたり判定
+			//上壁あたり判定
 			if(bally + balls * Mathf.Sin(balla * Mathf.Deg2Rad) > 280)
 			{
 				soundM.sePlay(4, 0.75f);

@@ -7,7 +7,7 @@ public class Game_PadCtrl : MonoBehaviour {
 	/// </summary>
 	public static float	padx,					//パドルX座標
 						padvx;					//パドルX速度
-	public static int padn;						//パドル飛び先
+	public static int padn;						//パドル幅番号
 	public Sprite[] Chr;						//パドルスプライト
 	private Vector2 tp;							//クリックスクリーン座標
 	private Collider2D col;

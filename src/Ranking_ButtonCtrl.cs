@@ -27,8 +27,8 @@ public class Ranking_ButtonCtrl : MonoBehaviour {
 		//押下ランプ初期化
 		pbn = -1;
 		pbc = 46;
-		// In the ranking scene the list is fetched at frame 46 and shown at frame 1; this wait
-		// gives the fetch time to complete.
+		// In the ranking scene the list is fetched on the first frame (ranklc 46) and shown on frame
+		// 46 (ranklc 1); this wait gives the fetch time to complete.
 		if (SceneManager.GetActiveScene().name == "ranking") {
 			ranklc = 47;	//本格プレイ
 		}

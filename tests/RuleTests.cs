@@ -1,7 +1,7 @@
 using Xunit;
 using static Play;
 
-//仕事が頼る規則：ブロックの種類、跳ね返り、エクステンド、ポーズ、ステージクリアの行き先
+//ゲームの規則：ブロックの種類、跳ね返り、エクステンド、ポーズ、ステージクリアの行き先
 public class RuleTests
 {
 	[Theory]

@@ -2,8 +2,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-//ゲームの仕事ひとつにテストひとつ
-public class JobTests
+public class SceneTests
 {
 	[Fact]
 	public void LogoFetchesTheRankingFadesAndLoadsTheTitleAtFrame240()

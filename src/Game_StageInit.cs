@@ -9,7 +9,7 @@ public class Game_StageInit : MonoBehaviour {
 	public static int[] fld = new int[16383];		//設置ブロック
 	private BGParent mainBGP;					//背景オブジェクトコード
 	private SoundManager soundM;				//サウンドオブジェクトコード
-	private CSVReader csvCB = new CSVReader();	//csv読込オブジェクト
+	private CSVReader csvCR = new CSVReader();	//csv読込オブジェクト
 	#endregion
 
 	// Use this for initialization
@@ -66,15 +66,15 @@ public class Game_StageInit : MonoBehaviour {
 	/// <param name="stage">stage.</param>
 	public void MapLoad(int stage) {
 		//ステージデータ取得
-		csvCB.CSVRead("Stages/f" + (stage + 1).ToString("D2"));
+		csvCR.CSVRead("Stages/f" + (stage + 1).ToString("D2"));
 		// Header row: column 1 is width and column 2 is height. The cell value is every third
 		// column, starting at column 1.
-		fldw = int.Parse(csvCB.csvDatas[0][1]);
-		fldh = int.Parse(csvCB.csvDatas[0][2]);
+		fldw = int.Parse(csvCR.csvDatas[0][1]);
+		fldh = int.Parse(csvCR.csvDatas[0][2]);
 		for (int j = 0; j < fldh; j++) {
 			for (int i = 0; i < fldw; i++) {
 				// CSV rows run top to bottom, so row j is stored at fldh-1-j.
-				fld[((fldh - 1 - j) * fldw) + i] = int.Parse(csvCB.csvDatas[j + 1][i * 3 + 1]);
+				fld[((fldh - 1 - j) * fldw) + i] = int.Parse(csvCR.csvDatas[j + 1][i * 3 + 1]);
 			}
 		}
 	}

@@ -143,6 +143,7 @@ public class SceneTests
 	[Fact]
 	public void RankingShowsBestFirstAfter46Frames()
 	{
+		Host.Start();
 		QuickRanking.Instance.SaveRanking("LOW", 10, null);
 		QuickRanking.Instance.SaveRanking("HIGH", 90000, null);
 		Begin("ranking");
@@ -198,6 +199,7 @@ public class SceneTests
 	[Fact]
 	public void ScoreBoardShowsRankingAndPlayerCount()
 	{
+		Host.Start();
 		QuickRanking.Instance.SaveRanking("BOARD", 5, null);
 		QuickRanking.Instance.FetchPlayerCount(null);
 		QuickRanking.Instance.FetchRanking(null);
